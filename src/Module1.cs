@@ -85,6 +85,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CMainFrame* GetMainWnd();
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int GetDesignerId(CFormDesignDocument* document);
@@ -101,6 +102,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ATL.ag* StringAssign(ATL.ag* str, char* text);
 
+	[DllImport(NativeLibrary, EntryPoint = "StringConstructChars")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ATL.ag* StringConstruct(ATL.ag* str, char* text, int length);
@@ -151,6 +153,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe uint FormsGetCount(Forms* forms);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void DesignDocumentSetDesignerId(CFormDesignDocument* document, int designerId);
@@ -233,14 +236,17 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe char* StringGetBuffer(ATL.ModuleBlock8* str);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe char* GetNativeStringChars(ATL.ModuleBlock8* str);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int GetNativeStringLength(ATL.ModuleBlock8* str);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void StringDestroy(ATL.ag* str);
@@ -261,11 +267,13 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void LogicErrorDestroy(std.logic_error* error);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool TFLog_IsSeverityEnabled(TFLogSeverity severity);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void TFLog_ForceWriteW(TFLogSeverity severity, char* text, ulong length);
@@ -394,6 +402,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CDialog* DialogConstruct(CDialog* dialog, uint templateId, CWnd* parent);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe CRuntimeClass* GetDialogRuntimeClass();
@@ -402,19 +411,23 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void FreeSized(void* memory, ulong size);
 
+	[DllImport(NativeLibrary, EntryPoint = "NativeDelete")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void delete(void* memory, ulong size);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ulong WideStringLength(std.SlotAa16* str);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern unsafe bool ReadElementAttribute(ScratchBlock16* reader, tfaux.xml.Element* element, std.SlotAa16 name, std.SlotAa16 value);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe char* WideStringChars(std.SlotAa16* str);
@@ -424,6 +437,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern unsafe bool WideStringIsEmpty(std.SlotAa16* str);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.SlotAa16* WideStringAssign(std.SlotAa16* str, char* text, ulong length);
@@ -473,6 +487,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void AppDestroy(TFlexMacroEditorApp* app);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe char* NativeFindChar(char* text, [MarshalAs(UnmanagedType.U2)] char ch);
@@ -506,18 +521,22 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.SlotG8* TreeEnd(std.SlotC16* tree, std.SlotG8* result);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void TreeDestroy(std.SlotC16* tree);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.SlotAe16* ProjectMapConstruct(std.SlotAe16* map);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.SlotN8* NodeIteratorConstruct(std.SlotN8* iterator, std.SlotK48* node, std.SlotR16* container);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void NodeHolderDestroy(std.SlotA16* holder);
@@ -564,10 +583,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe HWND__* WindowGetHandle(CWnd* window);
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void TFlexMacroRemoterTerminate();
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void TFlexMacroRemoterInitialize();
@@ -580,6 +601,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void StringRelease(ATL.ModuleBlock8* str);
 
+	[DllImport(NativeLibrary, EntryPoint = "NativeNew")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* @new(ulong size);
@@ -603,6 +625,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* _getFiberPtrId();
 
+	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using d;
+using Xunit;
+
+public unsafe class ModuleTests
+{
+	private static readonly List<string> calls = new List<string>();
+
+	private static void First()
+	{
+		calls.Add("first");
+	}
+
+	private static void Second()
+	{
+		calls.Add("second");
+	}
+
+	private static void ProcessHandler()
+	{
+		calls.Add("process");
+	}
+
+	private static void Throwing()
+	{
+		throw new InvalidOperationException("handler");
+	}
+
+	// Appends a handler to an exit list as the native half would: encoded, at the list's end. The
+	// build gives the lists' delegate*<void>* the type void** (see src/Directory.Build.targets).
+	private static void AddExitHandler(ref void** end, delegate*<void> handler)
+	{
+		void** slot = (void**)Module1.DecodePointer(end);
+		*slot = Module1.EncodePointer(handler);
+		end = (void**)Module1.EncodePointer(slot + 1);
+	}
+
+	[Fact]
+	public void LoadRunsEveryInitializerOnce()
+	{
+		Assert.False(Module1.ShouldInitializeRuntime());
+		Assert.True(Module1.IsInitialized());
+		Assert.Equal(Progress.Completed, Module1.InitProgress);
+		Assert.Equal(1, Module1.ExitHandlerCount);
+		Assert.True(Module1.aya != null && Module1.__onexitbegin_app_domain != null);
+		Assert.Equal(32uL, Module1.ayb);
+		Assert.NotEqual(0u, Module1.arl);
+		Assert.Equal(Module1.RegisterWindowMessageW(Module1.arj), Module1.arl);
+	}
+
+	[Fact]
+	public void FailingLoadStepReportsItsMessageAndCause()
+	{
+		int[] initializers = Module1.AppDomainInitializers;
+		try
+		{
+			// A token that resolves to nothing fails the per-appdomain step.
+			Module1.AppDomainInitializers = new[] { 0x06FFFFFF };
+			ModuleLoadException failure = Assert.ThrowsAny<ModuleLoadException>(() => Module1.LoadModule());
+			Assert.IsNotType<ModuleLoadExceptionHandlerException>(failure);
+			Assert.Equal("The C++ module failed to load during appdomain initialization.\n", failure.Message);
+			Assert.NotNull(failure.InnerException);
+			Assert.True(Module1.__onexitbegin_app_domain == null);
+			// When the cleanup fails too, both exceptions are kept.
+			Module1._initatexit_app_domain();
+			AddExitHandler(ref Module1.__onexitend_app_domain, &Throwing);
+			ModuleLoadExceptionHandlerException nested = Assert.Throws<ModuleLoadExceptionHandlerException>(() => Module1.LoadModule());
+			Assert.Equal(failure.InnerException.GetType(), nested.InnerException.GetType());
+			Assert.Equal("handler", nested.NestedException.Message);
+		}
+		finally
+		{
+			Module1.AppDomainInitializers = initializers;
+			Module1._initatexit_app_domain();
+		}
+	}
+
+	[Fact]
+	public void UnloadRunsExitHandlersOnceNewestFirst()
+	{
+		calls.Clear();
+		AddExitHandler(ref Module1.__onexitend_app_domain, &First);
+		AddExitHandler(ref Module1.__onexitend_app_domain, &Second);
+		AddExitHandler(ref Module1.aye, &ProcessHandler);
+		try
+		{
+			ModuleUninitializer._ModuleUninitializer.Uninitialize(null, EventArgs.Empty);
+			Module1.OnProcessUnload(null, EventArgs.Empty);
+			Assert.Equal(new[] { "second", "first", "process" }, calls);
+			Assert.False(Module1.IsInitialized());
+			Assert.True(Module1.ShouldInitializeRuntime());
+			Assert.False(Module1.HasCookie());
+		}
+		finally
+		{
+			// A new load undoes the unload, as it would in a new process.
+			Module1.LoadModule();
+		}
+		Assert.True(Module1.IsInitialized());
+		Assert.Equal(0, Module1.ShutdownStarted);
+	}
+
+	[Fact]
+	public void LockObjectLivesWhileTheDepthIsAboveZero()
+	{
+		void* cookie = Module1.ManagedHandleCookie;
+		int depth = Module1.LockDepth;
+		Module1.ManagedHandleCookie = null;
+		Module1.LockDepth = 0;
+		try
+		{
+			Assert.True(Module1.AcquireLockDepth());
+			object lockObject = Module1.bhv();
+			Assert.True(Module1.AcquireLockDepth());
+			Assert.Same(lockObject, Module1.bhv());
+			Assert.True(Module1.TryEnterLock());
+			Assert.True(Module1.TryExitLock());
+			Module1.ReleaseLockDepth();
+			Assert.True(Module1.HasCookie());
+			Module1.ReleaseLockDepth();
+			Assert.False(Module1.HasCookie());
+			Assert.True(Module1.ManagedHandleCookie == null);
+			Assert.False(Module1.TryEnterLock());
+		}
+		finally
+		{
+			Module1.ManagedHandleCookie = cookie;
+			Module1.LockDepth = depth;
+		}
+	}
+
+	[Fact]
+	public void ResolveMethodPointerCallsTheTokensMethod()
+	{
+		int token = Module1.Tokens(nameof(Module1.MaxLongValue))[0];
+		Assert.Equal(long.MaxValue, ((delegate*<long>)Module1.ResolveMethodPointer((delegate*<void*>)token))());
+	}
+}
