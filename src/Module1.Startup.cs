@@ -119,6 +119,9 @@ internal partial class Module1
 		OnExitTFlexMacroEditor();
 	}
 
+	/// <summary>
+	/// The metadata tokens of Module1's methods of these names.
+	/// </summary>
 	internal static int[] Tokens(params string[] names)
 	{
 		return Array.ConvertAll(names, name => typeof(Module1).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).MetadataToken);

@@ -50,7 +50,7 @@ internal class HostWindow : System.Windows.Forms.Form
 
 	protected override unsafe void OnFormClosed(FormClosedEventArgs e)
 	{
-		// The window takes its controls down with it, so the designer goes after them.
+		// The designer and its document go with the window.
 		base.OnFormClosed(e);
 		Module1.DestroyFormDesigner(designerId);
 		Module1.delete(document, (ulong)sizeof(CFormDesignDocument));

@@ -3,7 +3,6 @@ namespace TFlexFormDesigner
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
-	using System.ComponentModel.Design;
 	using System.Windows.Forms;
 
 	/// <summary>

@@ -37,7 +37,7 @@ public unsafe class ModuleTests
 	}
 
 	[Fact]
-	public void LoadRunsEveryInitializerOnce()
+	public void LoadRunsEveryInitializer()
 	{
 		Assert.False(Module1.ShouldInitializeRuntime());
 		Assert.True(Module1.IsInitialized());
