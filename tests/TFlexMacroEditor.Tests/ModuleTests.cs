@@ -136,4 +136,30 @@ public unsafe class ModuleTests
 		int token = Module1.Tokens(nameof(Module1.MaxLongValue))[0];
 		Assert.Equal(long.MaxValue, ((delegate*<long>)Module1.ResolveMethodPointer((delegate*<void*>)token))());
 	}
+
+	[Fact]
+	public void ValueHelpersOrderExchangeAndCombine()
+	{
+		// Min and Max point at the smaller or larger value, and at the left one on a tie.
+		int three = 3, five = 5, otherFive = 5;
+		Assert.True(Module1.Min(&five, &three) == &three && Module1.Max(&three, &five) == &five);
+		Assert.True(Module1.Min(&five, &otherFive) == &five && Module1.Max(&five, &otherFive) == &five);
+		ulong one = 1, top = ulong.MaxValue, otherOne = 1;
+		Assert.True(Module1.Min(&top, &one) == &one && Module1.Max(&one, &top) == &top);
+		Assert.True(Module1.Min(&one, &otherOne) == &one && Module1.Max(&one, &otherOne) == &one);
+		// Less orders unsigned values.
+		Assert.True(Module1.Less((std.ec*)null, &one, &top));
+		Assert.False(Module1.Less((std.ec*)null, &top, &one));
+		// Exchange stores the new value and returns the old one; Swap exchanges two values.
+		byte first = 0, second = 0;
+		byte* held = &first;
+		void* replacement = &second;
+		Assert.True(Module1.Exchange(&held, &replacement) == &first && held == &second);
+		sbyte left = -1, right = 2;
+		Module1.Swap(&left, &right);
+		Assert.Equal((sbyte)2, left);
+		Assert.Equal((sbyte)-1, right);
+		// BitOr combines the bits, and ToByteValue reads them back.
+		Assert.Equal((byte)0x05, Module1.ToByteValue(Module1.BitOr((std.@byte)0x01, (std.@byte)0x04)));
+	}
 }
