@@ -64,7 +64,13 @@ namespace TFlexFormDesigner
 			string name = prefix + number;
 			Control control = (Control)host.CreateComponent(type, name);
 			control.Text = name;
-			control.Top = 8 + 30 * form.Controls.Count;
+			// It goes below the lowest control there, tall or moved, so that it covers none.
+			int top = 8;
+			foreach (Control existing in form.Controls)
+			{
+				top = Math.Max(top, existing.Bottom + 8);
+			}
+			control.Top = top;
 			control.Left = 8;
 			form.Controls.Add(control);
 			Selection.SetSelectedComponents(new object[] { control }, SelectionTypes.Replace);

@@ -49,6 +49,10 @@ public unsafe class EditorTests : IDisposable
 		// An edit of a property, as the grid makes it, is a change too.
 		TypeDescriptor.GetProperties(button)["Text"].SetValue(button, "OK");
 		Assert.True(Module1.IsFormModified(designer.Id));
+		// A new control goes below the ones there, a tall one too.
+		designer.AddControl(typeof(ListBox));
+		designer.AddControl(typeof(Label));
+		Assert.True(form.Controls[2].Top > form.Controls[1].Bottom);
 	}
 
 	[Fact]
