@@ -36,8 +36,8 @@ NATIVE unsigned RegisterWindowMessageW(const char16_t* name)
 }
 
 // A registry whose every key opens: a key opens under a root key (HKEY_CLASSES_ROOT and the others
-// from 0x80000000) or under an open key, and gets a new handle, which RegCloseKey takes back.
-// Errors: 6, an unknown handle.
+// from 0x80000000, in a handle's low 32 bits, as the headers sign-extend them) or under an open key,
+// and gets a new handle, which RegCloseKey takes back. Errors: 6, an unknown handle.
 static std::set<uintptr_t> openKeys;
 static uintptr_t nextKey = 0x1000;
 
@@ -45,7 +45,7 @@ NATIVE int RegOpenKeyExW(void* key, const char16_t* subKey, unsigned options, un
 {
 	std::lock_guard<std::mutex> lock(guard);
 	uintptr_t parent = reinterpret_cast<uintptr_t>(key);
-	if ((parent < 0x80000000 || parent > 0x80000006) && openKeys.count(parent) == 0)
+	if ((uint32_t(parent) < 0x80000000 || uint32_t(parent) > 0x80000006) && openKeys.count(parent) == 0)
 	{
 		return 6;
 	}

@@ -102,7 +102,8 @@ public unsafe class NativeTests
 		HKEY__* handle;
 		fixed (char* subKey = "Software")
 		{
-			Assert.Equal(0, Module1.RegOpenKeyExW((HKEY__*)0x80000001u, subKey, 0, 0x20019, &handle));
+			// HKEY_CURRENT_USER as the Windows headers give it: a LONG, sign-extended to 64 bits.
+			Assert.Equal(0, Module1.RegOpenKeyExW((HKEY__*)unchecked((int)0x80000001), subKey, 0, 0x20019, &handle));
 		}
 		TFlex.RegistryKey key;
 		*(long*)&key = (long)handle;
