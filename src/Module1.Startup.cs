@@ -12,57 +12,57 @@ internal partial class Module1
 	/// </summary>
 	internal const string NativeLibrary = "TFlexMacroEditorNative";
 
-	internal static std.piecewise_construct_t zs;
+	internal static std.piecewise_construct_t PiecewiseConstructCopy;
 
 	/// <summary>
-	/// This is the tag that InitializeStaticCopy and InitializeStaticCopyAlt copy into zs and auz in
-	/// each app domain.
+	/// This is the tag that InitializeStaticCopy and InitializeStaticCopyAlt copy into
+	/// PiecewiseConstructCopy and PiecewiseConstructCopyAlt in each app domain.
 	/// </summary>
-	internal static std.piecewise_construct_t zu;
+	internal static std.piecewise_construct_t PiecewiseConstruct;
 
-	internal static std.piecewise_construct_t auz;
+	internal static std.piecewise_construct_t PiecewiseConstructCopyAlt;
 
 	/// <summary>
-	/// The name of the program's own window message, a static wide string. arl holds the id that
-	/// InitializeRegisteredMessage gets for it.
+	/// The name of the program's own window message, a static wide string. RegisteredMessageId holds
+	/// the id that InitializeRegisteredMessage gets for it.
 	/// </summary>
-	internal static unsafe char* arj = (char*)Marshal.StringToHGlobalUni("TFlexMacroEditor.Message");
+	internal static unsafe char* RegisteredMessageName = (char*)Marshal.StringToHGlobalUni("TFlexMacroEditor.Message");
 
-	internal static uint arl;
+	internal static uint RegisteredMessageId;
 
 	/// <summary>
 	/// Set once the per-process initializers have run.
 	/// </summary>
-	internal static bool axi;
+	internal static bool PerProcessInitialized;
 
 	/// <summary>
 	/// Set once this module has done the native start-up.
 	/// </summary>
-	internal static bool axo;
+	internal static bool NativeInitialized;
 
 	/// <summary>
 	/// Set while the native start-up needs _cexit at shut-down.
 	/// </summary>
-	internal static bool axl;
+	internal static bool CExitPending;
 
 	/// <summary>
 	/// Set while the runtime is initialized.
 	/// </summary>
-	internal static bool axg;
+	internal static bool RuntimeInitialized;
 
 	/// <summary>
 	/// The number of app domains that have loaded the module, kept through Interlocked.
 	/// </summary>
-	internal static int axj;
+	internal static int AppDomainCount;
 
 	/// <summary>
 	/// The process exit list: its start and end, both stored encoded, and its number of slots.
 	/// </summary>
-	internal static unsafe delegate*<void>* aya;
+	internal static unsafe delegate*<void>* __onexitbegin_m;
 
-	internal static unsafe delegate*<void>* aye;
+	internal static unsafe delegate*<void>* __onexitend_m;
 
-	internal static ulong ayb;
+	internal static ulong __exit_list_size_m;
 
 	/// <summary>
 	/// The reason of the DllMain call under way, or uint.MaxValue while there is none.
@@ -145,7 +145,7 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static unsafe void bhf(LanguageSupport* support)
+	internal static unsafe void RunLoadSteps(LanguageSupport* support)
 	{
 		// Each step stores its own message before it runs, so a failure reports the step it failed
 		// in.
@@ -158,7 +158,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bgn()
+	internal static bool HasPerProcessInitializers()
 	{
 		return ProcessInitializers.Length != 0;
 	}
@@ -168,47 +168,47 @@ internal partial class Module1
 	/// record, and a _cexit for it at shut-down.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bgo()
+	internal static bool HasNativeInitializers()
 	{
 		return true;
 	}
 
 	[SecuritySafeCritical]
-	internal static void bgr()
+	internal static void InitializePerProcess()
 	{
 		// The per-process start-up runs once: afterwards ShouldInitializeRuntime answers false.
 		if (ShouldInitializeRuntime())
 		{
 			RunInitializers(ProcessInitializers);
-			axi = true;
-			if (bgo() && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
+			PerProcessInitialized = true;
+			if (HasNativeInitializers() && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
 			{
 				__scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
-				axo = true;
-				axl = true;
+				NativeInitialized = true;
+				CExitPending = true;
 			}
 			InitProgress = Progress.Completed;
-			axg = true;
+			RuntimeInitialized = true;
 		}
 	}
 
 	/// <summary>
-	/// The reverse of bgr, which the last app domain to unload runs.
+	/// The reverse of InitializePerProcess, which the last app domain to unload runs.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void bhi()
+	internal static unsafe void UninitializePerProcess()
 	{
 		if (IsInitialized())
 		{
 			UninitializeNativeStartup(null);
-			axg = false;
+			RuntimeInitialized = false;
 		}
 	}
 
 	[SecurityCritical]
 	internal static unsafe void _exit_callback()
 	{
-		RunExitList(ref aya, ref aye);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m);
 	}
 
 	[SecurityCritical]
@@ -256,7 +256,7 @@ internal partial class Module1
 	/// Keeps the lock object: a GCHandle of it goes into ManagedHandleCookie.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void bhu(object value)
+	internal static unsafe void AllocCookieHandle(object value)
 	{
 		ManagedHandleCookie = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
@@ -265,7 +265,7 @@ internal partial class Module1
 	/// The lock object, or null when there is none.
 	/// </summary>
 	[SecurityCritical]
-	internal static object bhv()
+	internal static object GetLockObject()
 	{
 		ValueType cookie = GetCookieValue();
 		return cookie == null ? null : ((GCHandle)cookie).Target;
@@ -275,7 +275,7 @@ internal partial class Module1
 	/// Frees the lock object's handle and clears the cookie.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void bhw()
+	internal static unsafe void FreeCookieHandle()
 	{
 		ValueType cookie = GetCookieValue();
 		if (cookie != null)
@@ -290,7 +290,7 @@ internal partial class Module1
 	/// </summary>
 	[DllImport(NativeLibrary)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe AFX_MSGMAP* bco();
+	internal static extern unsafe AFX_MSGMAP* GetProjectPropsDlgMessageMap();
 
 	internal static unsafe void TFLog_ForceWrite(TFLogSeverity severity, string text)
 	{

@@ -861,7 +861,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeStaticCopy()
 	{
-		zs = zu;
+		PiecewiseConstructCopy = PiecewiseConstruct;
 	}
 
 	internal static unsafe std.ef* Forward(std.ef* _Arg)
@@ -1259,7 +1259,7 @@ internal partial class Module1
 
 	internal static unsafe AFX_MSGMAP* GetMessageMapForDialog(CProjectPropsDlg* dialog)
 	{
-		return bco();
+		return GetProjectPropsDlgMessageMap();
 	}
 
 	internal static unsafe std.SlotAa16* AssignNativeString(std.SlotAa16* target, ATL.ag* str)
@@ -1558,12 +1558,12 @@ internal partial class Module1
 	{
 		// The result is stored for later message matching. RegisterWindowMessageW returns 0 on
 		// failure.
-		arl = RegisterWindowMessageW(arj);
+		RegisteredMessageId = RegisterWindowMessageW(RegisteredMessageName);
 	}
 
 	internal static unsafe void InitializeStaticCopyAlt()
 	{
-		auz = zu;
+		PiecewiseConstructCopyAlt = PiecewiseConstruct;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1824,9 +1824,10 @@ internal partial class Module1
 	internal static bool ShouldInitializeRuntime()
 	{
 		bool result;
-		// Initialization is needed in two cases. In the first, bgn holds and axi is not yet set.
-		// In the second, bgo holds, axo is clear and native startup is still uninitialized.
-		if ((bgn() && !axi) || (bgo() && !axo && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
+		// Initialization is needed in two cases. In the first, HasPerProcessInitializers holds and
+		// PerProcessInitialized is not yet set. In the second, HasNativeInitializers holds,
+		// NativeInitialized is clear and native startup is still uninitialized.
+		if ((HasPerProcessInitializers() && !PerProcessInitialized) || (HasNativeInitializers() && !NativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
 		{
 			result = true;
 		}
@@ -1840,7 +1841,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInitialized()
 	{
-		return axg;
+		return RuntimeInitialized;
 	}
 
 	internal static void ResetExitHandlerCount()
@@ -1882,10 +1883,10 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe void OnAppDomainInitFailed(LanguageSupport* support)
 	{
-		// The message is stored before bgr runs, so any failure in bgr reports the
+		// The message is stored before InitializePerProcess runs, so any failure in it reports the
 		// default-appdomain step.
 		SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		bgr();
+		InitializePerProcess();
 	}
 
 	[SecurityCritical]
@@ -1908,18 +1909,19 @@ internal partial class Module1
 	internal static unsafe int UninitializeNativeStartup(void* cookie)
 	{
 		// The exit callback runs first. The cexit step, and the reset of the native startup state
-		// to uninitialized, happen only if axl was set, and axl is cleared at that point.
+		// to uninitialized, happen only if CExitPending was set, and CExitPending is cleared at
+		// that point.
 		_exit_callback();
-		axi = false;
-		if (axl)
+		PerProcessInitialized = false;
+		if (CExitPending)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			axl = false;
+			CExitPending = false;
 		}
-		// axo is cleared unconditionally, so ShouldInitializeRuntime can succeed again on its
-		// second condition.
-		axo = false;
+		// NativeInitialized is cleared unconditionally, so ShouldInitializeRuntime can succeed again
+		// on its second condition.
+		NativeInitialized = false;
 		return 0;
 	}
 
@@ -1933,14 +1935,14 @@ internal partial class Module1
 		// concurrent unload events therefore run the exit callback at most once.
 		if (ExitHandlerCount != 0 && Interlocked.Exchange(ref ShutdownStarted, 1) == 0)
 		{
-			// The decrement is taken before the callback runs, so the caller that brings axj to
-			// zero knows it is last even if the callback throws partway through. Only that caller
-			// goes on to bhi.
-			bool isLast = Interlocked.Decrement(ref axj) == 0;
+			// The decrement is taken before the callback runs, so the caller that brings
+			// AppDomainCount to zero knows it is last even if the callback throws partway through.
+			// Only that caller goes on to UninitializePerProcess.
+			bool isLast = Interlocked.Decrement(ref AppDomainCount) == 0;
 			RunAppExitCallback();
 			if (isLast)
 			{
-				bhi();
+				UninitializePerProcess();
 			}
 		}
 	}
@@ -1954,11 +1956,11 @@ internal partial class Module1
 		// both the original and the new exception are wrapped, so neither is lost.
 		try
 		{
-			bool isLast = Interlocked.Decrement(ref axj) == 0;
+			bool isLast = Interlocked.Decrement(ref AppDomainCount) == 0;
 			RunAppExitCallback();
 			if (isLast)
 			{
-				bhi();
+				UninitializePerProcess();
 			}
 		}
 		catch (Exception ex)
@@ -1997,8 +1999,8 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			// The message is set before the work starts. Any failure inside bhf then reports this
-			// text unless a later step replaces it.
+			// The message is set before the work starts. Any failure inside RunLoadSteps then reports
+			// this text unless a later step replaces it.
 			SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			// The try block is empty on purpose. Code in a finally cannot be interrupted by a
@@ -2008,13 +2010,13 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref axj);
+				Interlocked.Increment(ref AppDomainCount);
 				// The catch blocks read this flag to decide whether the increment must be undone.
-				// If the flag were set without the increment, or the reverse, the count in axj
-				// would drift.
+				// If the flag were set without the increment, or the reverse, the count in
+				// AppDomainCount would drift.
 				incremented = true;
 			}
-			bhf(support);
+			RunLoadSteps(support);
 		}
 		catch (Exception ex)
 		{
@@ -2102,10 +2104,10 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void SetCookieValue(object value)
 	{
-		// The field is cleared before bhu stores the new value. No stale handle stays visible
-		// while bhu runs.
+		// The field is cleared before AllocCookieHandle stores the new value. No stale handle stays
+		// visible while AllocCookieHandle runs.
 		ManagedHandleCookie = null;
-		bhu(value);
+		AllocCookieHandle(value);
 	}
 
 	[SecurityCritical]
@@ -2114,7 +2116,7 @@ internal partial class Module1
 	internal static bool HasCookie()
 	{
 		bool result;
-		if (bhv() == null)
+		if (GetLockObject() == null)
 		{
 			result = false;
 		}
@@ -2143,12 +2145,12 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void DecrementLockDepth()
 	{
-		// When the depth falls back to 0, bhw runs. Each decrement must pair with an earlier
-		// increment, or the count drops below zero and bhw is skipped.
+		// When the depth falls back to 0, FreeCookieHandle runs. Each decrement must pair with an
+		// earlier increment, or the count drops below zero and FreeCookieHandle is skipped.
 		LockDepth--;
 		if (LockDepth == 0)
 		{
-			bhw();
+			FreeCookieHandle();
 		}
 	}
 
@@ -2156,14 +2158,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(bhv());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(bhv());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[SecurityCritical]
@@ -2229,11 +2231,11 @@ internal partial class Module1
 			// 32. The start is stored encoded, so it must go through DecodePointer before it is
 			// dereferenced.
 			IntPtr memory = Marshal.AllocHGlobal(256);
-			aya = (delegate*<void>*)EncodePointer(memory.ToPointer());
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(memory.ToPointer());
 			// The end is set equal to the start, which marks the list as empty with no handlers
 			// registered.
-			aye = aya;
-			ayb = 32uL;
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32uL;
 			result = 1;
 		}
 		return result;

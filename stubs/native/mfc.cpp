@@ -53,7 +53,7 @@ static const AFX_MSGMAP_ENTRY projectPropsEntries[] = { { 0, 0, 0, 0, 0, nullptr
 static const AFX_MSGMAP projectPropsMap = { nullptr, projectPropsEntries };
 
 // CProjectPropsDlg's message map.
-NATIVE const AFX_MSGMAP* bco()
+NATIVE const AFX_MSGMAP* GetProjectPropsDlgMessageMap()
 {
 	return &projectPropsMap;
 }

@@ -43,10 +43,10 @@ public unsafe class ModuleTests
 		Assert.True(Module1.IsInitialized());
 		Assert.Equal(Progress.Completed, Module1.InitProgress);
 		Assert.Equal(1, Module1.ExitHandlerCount);
-		Assert.True(Module1.aya != null && Module1.__onexitbegin_app_domain != null);
-		Assert.Equal(32uL, Module1.ayb);
-		Assert.NotEqual(0u, Module1.arl);
-		Assert.Equal(Module1.RegisterWindowMessageW(Module1.arj), Module1.arl);
+		Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitbegin_app_domain != null);
+		Assert.Equal(32uL, Module1.__exit_list_size_m);
+		Assert.NotEqual(0u, Module1.RegisteredMessageId);
+		Assert.Equal(Module1.RegisterWindowMessageW(Module1.RegisteredMessageName), Module1.RegisteredMessageId);
 	}
 
 	[Fact]
@@ -82,7 +82,7 @@ public unsafe class ModuleTests
 		calls.Clear();
 		AddExitHandler(ref Module1.__onexitend_app_domain, &First);
 		AddExitHandler(ref Module1.__onexitend_app_domain, &Second);
-		AddExitHandler(ref Module1.aye, &ProcessHandler);
+		AddExitHandler(ref Module1.__onexitend_m, &ProcessHandler);
 		try
 		{
 			ModuleUninitializer._ModuleUninitializer.Uninitialize(null, EventArgs.Empty);
@@ -111,9 +111,9 @@ public unsafe class ModuleTests
 		try
 		{
 			Assert.True(Module1.AcquireLockDepth());
-			object lockObject = Module1.bhv();
+			object lockObject = Module1.GetLockObject();
 			Assert.True(Module1.AcquireLockDepth());
-			Assert.Same(lockObject, Module1.bhv());
+			Assert.Same(lockObject, Module1.GetLockObject());
 			Assert.True(Module1.TryEnterLock());
 			Assert.True(Module1.TryExitLock());
 			Module1.ReleaseLockDepth();
