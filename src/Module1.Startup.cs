@@ -95,7 +95,7 @@ internal partial class Module1
 	internal static unsafe void LoadModule()
 	{
 		LanguageSupport support;
-		ReleaseLoadHandle(&support);
+		AllocLoadHandle(&support);
 		try
 		{
 			InitializeNativeModule(&support);
@@ -149,7 +149,7 @@ internal partial class Module1
 	{
 		// Each step stores its own message before it runs, so a failure reports the step it failed
 		// in.
-		OnAppDomainInitFailed(support);
+		InitializeDefaultDomain(support);
 		SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load during appdomain initialization.\n");
 		RunInitializers(AppDomainInitializers);
 		// From here on OnProcessUnload runs the exit lists.

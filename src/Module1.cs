@@ -1881,7 +1881,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe void OnAppDomainInitFailed(LanguageSupport* support)
+	internal static unsafe void InitializeDefaultDomain(LanguageSupport* support)
 	{
 		// The message is stored before InitializePerProcess runs, so any failure in it reports the
 		// default-appdomain step.
@@ -1950,7 +1950,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void HandleUnloadFailure(LanguageSupport* support, Exception innerException)
+	internal static unsafe void UnloadAfterFailedLoad(LanguageSupport* support, Exception innerException)
 	{
 		// This undoes the increment from InitializeNativeModule. If the undo step itself throws,
 		// both the original and the new exception are wrapped, so neither is lost.
@@ -1974,7 +1974,7 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal static unsafe LanguageSupport* ReleaseLoadHandle(LanguageSupport* support)
+	internal static unsafe LanguageSupport* AllocLoadHandle(LanguageSupport* support)
 	{
 		// This allocates the handle slot that SetLoadErrorMessage and GetLoadErrorMessage later
 		// read through the same block.
@@ -2020,12 +2020,12 @@ internal partial class Module1
 		}
 		catch (Exception ex)
 		{
-			// The increment is rolled back through HandleUnloadFailure only when it actually
+			// The increment is rolled back through UnloadAfterFailedLoad only when it actually
 			// happened. The original exception is then rethrown as a ModuleLoadException carrying
 			// the stored message.
 			if (incremented)
 			{
-				HandleUnloadFailure(support, ex);
+				UnloadAfterFailedLoad(support, ex);
 			}
 			ThrowLoadFailure(GetLoadErrorMessage((HandleBlock8*)support), ex);
 		}
@@ -2033,7 +2033,7 @@ internal partial class Module1
 		{
 			if (incremented)
 			{
-				HandleUnloadFailure(support, null);
+				UnloadAfterFailedLoad(support, null);
 			}
 			ThrowLoadFailure(GetLoadErrorMessage((HandleBlock8*)support), null);
 		}
@@ -2053,13 +2053,13 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe HandleBlock8* SetLoadErrorMessage(HandleBlock8* block, string t)
+	internal static unsafe HandleBlock8* SetLoadErrorMessage(HandleBlock8* block, string message)
 	{
 		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
 		GCHandle handle = (GCHandle)handlePtr;
 		// The handle's target is replaced and the handle itself is kept. Each later call
 		// overwrites the previous message.
-		handle.Target = t;
+		handle.Target = message;
 		return block;
 	}
 
