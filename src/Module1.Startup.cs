@@ -2,8 +2,7 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security;
-using d;
-using Layouts;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {
@@ -150,7 +149,7 @@ internal partial class Module1
 		// Each step stores its own message before it runs, so a failure reports the step it failed
 		// in.
 		InitializeDefaultDomain(support);
-		SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load during appdomain initialization.\n");
+		SetLoadErrorMessage((gcroot*)support, "The C++ module failed to load during appdomain initialization.\n");
 		RunInitializers(AppDomainInitializers);
 		// From here on OnProcessUnload runs the exit lists.
 		ExitHandlerCount = 1;

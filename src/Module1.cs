@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
-using d;
+using CrtImplementationDetails;
 using Layouts;
 
 internal partial class Module1
@@ -100,16 +100,16 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringAssign(ATL.ag* str, char* text);
+	internal static extern unsafe ATL.CStringT* StringAssign(ATL.CStringT* str, char* text);
 
 	[DllImport(NativeLibrary, EntryPoint = "StringConstructChars")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringConstruct(ATL.ag* str, char* text, int length);
+	internal static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* str, char* text, int length);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringConstruct(ATL.ag* str, ATL.ag* source);
+	internal static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* str, ATL.CStringT* source);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -121,11 +121,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* FormGetName(Form* form, ATL.ag* result);
+	internal static extern unsafe ATL.CStringT* FormGetName(Form* form, ATL.CStringT* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* FormGetText(Form* form, ATL.ag* result);
+	internal static extern unsafe ATL.CStringT* FormGetText(Form* form, ATL.CStringT* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -209,7 +209,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void FormSetName(Form* form, ATL.ag* name);
+	internal static extern unsafe void FormSetName(Form* form, ATL.CStringT* name);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -222,11 +222,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* TFLoadString(ATL.ag* result, uint id);
+	internal static extern unsafe ATL.CStringT* TFLoadString(ATL.CStringT* result, uint id);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringTransform(ATL.ag* result, ATL.ag* source);
+	internal static extern unsafe ATL.CStringT* StringTransform(ATL.CStringT* result, ATL.CStringT* source);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -234,26 +234,26 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* StringGetBuffer(ATL.ModuleBlock8* str);
+	internal static extern unsafe char* StringGetBuffer(ATL.CSimpleStringT* str);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* GetNativeStringChars(ATL.ModuleBlock8* str);
+	internal static extern unsafe char* GetNativeStringChars(ATL.CSimpleStringT* str);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int GetNativeStringLength(ATL.ModuleBlock8* str);
+	internal static extern unsafe int GetNativeStringLength(ATL.CSimpleStringT* str);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void StringDestroy(ATL.ag* str);
+	internal static extern unsafe void StringDestroy(ATL.CStringT* str);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringConstruct(ATL.ag* str);
+	internal static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* str);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -308,7 +308,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* TupleGetString(std.SlotAs8* tuple);
+	internal static extern unsafe ATL.CStringT* TupleGetString(std.SlotAs8* tuple);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -316,7 +316,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* ChooseMacroDialogGetSelection(CChooseMacroDlg* dialog, ATL.ag* result);
+	internal static extern unsafe ATL.CStringT* ChooseMacroDialogGetSelection(CChooseMacroDlg* dialog, ATL.CStringT* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -336,7 +336,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void WindowGetText(CWnd* window, ATL.ag* text);
+	internal static extern unsafe void WindowGetText(CWnd* window, ATL.CStringT* text);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -419,28 +419,28 @@ internal partial class Module1
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ulong WideStringLength(std.SlotAa16* str);
+	internal static extern unsafe ulong WideStringLength(std.wstring* str);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool ReadElementAttribute(ScratchBlock16* reader, tfaux.xml.Element* element, std.SlotAa16 name, std.SlotAa16 value);
+	internal static extern unsafe bool ReadElementAttribute(ScratchBlock16* reader, tfaux.xml.Element* element, std.wstring name, std.wstring value);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* WideStringChars(std.SlotAa16* str);
+	internal static extern unsafe char* WideStringChars(std.wstring* str);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool WideStringIsEmpty(std.SlotAa16* str);
+	internal static extern unsafe bool WideStringIsEmpty(std.wstring* str);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotAa16* WideStringAssign(std.SlotAa16* str, char* text, ulong length);
+	internal static extern unsafe std.wstring* WideStringAssign(std.wstring* str, char* text, ulong length);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -543,29 +543,29 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringAssign(ATL.ag* str, [MarshalAs(UnmanagedType.U2)] char ch);
+	internal static extern unsafe ATL.CStringT* StringAssign(ATL.CStringT* str, [MarshalAs(UnmanagedType.U2)] char ch);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* StringAssign(ATL.ag* str, ATL.ModuleBlock8* source);
+	internal static extern unsafe ATL.CStringT* StringAssign(ATL.CStringT* str, ATL.CSimpleStringT* source);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool StringIsEmpty(ATL.ModuleBlock8* str);
+	internal static extern unsafe bool StringIsEmpty(ATL.CSimpleStringT* str);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U2)]
-	internal static extern unsafe char StringGetAt(ATL.ModuleBlock8* str, int index);
+	internal static extern unsafe char StringGetAt(ATL.CSimpleStringT* str, int index);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* StringGetBufferSetLength(ATL.ModuleBlock8* str, int length);
+	internal static extern unsafe char* StringGetBufferSetLength(ATL.CSimpleStringT* str, int length);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.ag* ProjectGetName(Project* project, ATL.ag* result);
+	internal static extern unsafe ATL.CStringT* ProjectGetName(Project* project, ATL.CStringT* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -599,7 +599,7 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void StringRelease(ATL.ModuleBlock8* str);
+	internal static extern unsafe void StringRelease(ATL.CSimpleStringT* str);
 
 	[DllImport(NativeLibrary, EntryPoint = "NativeNew")]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -710,11 +710,11 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe string ReadNativeString(ATL.ag* str)
+	internal static unsafe string ReadNativeString(ATL.CStringT* str)
 	{
 		// The length is counted in UTF-16 code units. A zero length returns an empty string
 		// without reading the character buffer.
-		int length = GetNativeStringLength((ATL.ModuleBlock8*)str);
+		int length = GetNativeStringLength((ATL.CSimpleStringT*)str);
 		string result;
 		if (length == 0)
 		{
@@ -722,7 +722,7 @@ internal partial class Module1
 		}
 		else
 		{
-			result = new string(GetNativeStringChars((ATL.ModuleBlock8*)str), 0, length);
+			result = new string(GetNativeStringChars((ATL.CSimpleStringT*)str), 0, length);
 		}
 		return result;
 	}
@@ -1018,7 +1018,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe ATL.ag* Forward(ATL.ag* _Arg)
+	internal static unsafe ATL.CStringT* Forward(ATL.CStringT* _Arg)
 	{
 		return _Arg;
 	}
@@ -1262,12 +1262,12 @@ internal partial class Module1
 		return GetProjectPropsDlgMessageMap();
 	}
 
-	internal static unsafe std.SlotAa16* AssignNativeString(std.SlotAa16* target, ATL.ag* str)
+	internal static unsafe std.wstring* AssignNativeString(std.wstring* target, ATL.CStringT* str)
 	{
 		// An explicit length is passed, so embedded null characters are copied as well and do not
 		// cut the string short.
-		ulong length = (ulong)GetNativeStringLength((ATL.ModuleBlock8*)str);
-		char* text = GetNativeStringChars((ATL.ModuleBlock8*)str);
+		ulong length = (ulong)GetNativeStringLength((ATL.CSimpleStringT*)str);
+		char* text = GetNativeStringChars((ATL.CSimpleStringT*)str);
 		WideStringAssign(target, text, length);
 		return target;
 	}
@@ -1433,13 +1433,13 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe std.SlotAa16* Forward(std.SlotAa16* _Arg)
+	internal static unsafe std.wstring* Forward(std.wstring* _Arg)
 	{
 		return _Arg;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool InvokeElementReader(ScratchBlock16* _Obj, tfaux.xml.Element* _Arg1, std.SlotAa16* name, std.SlotAa16* value)
+	internal static unsafe bool InvokeElementReader(ScratchBlock16* _Obj, tfaux.xml.Element* _Arg1, std.wstring* name, std.wstring* value)
 	{
 		// Both strings are passed by value, so the reader receives copies and never the caller's
 		// objects.
@@ -1591,7 +1591,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe ATL.ag* AddressOf(ATL.ag* _Val)
+	internal static unsafe ATL.CStringT* AddressOf(ATL.CStringT* _Val)
 	{
 		return _Val;
 	}
@@ -1885,7 +1885,7 @@ internal partial class Module1
 	{
 		// The message is stored before InitializePerProcess runs, so any failure in it reports the
 		// default-appdomain step.
-		SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetLoadErrorMessage((gcroot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializePerProcess();
 	}
 
@@ -1895,7 +1895,7 @@ internal partial class Module1
 	{
 		// The message is set first, so a failure while registering reports this step.
 		// OnProcessUnload is the handler that gets registered.
-		SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load during registration for the unload events.\n");
+		SetLoadErrorMessage((gcroot*)support, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUninitializer(OnProcessUnload);
 	}
 
@@ -1978,14 +1978,14 @@ internal partial class Module1
 	{
 		// This allocates the handle slot that SetLoadErrorMessage and GetLoadErrorMessage later
 		// read through the same block.
-		AllocHandle((HandleBlock8*)support);
+		AllocHandle((gcroot*)support);
 		return support;
 	}
 
 	[SecurityCritical]
 	internal static unsafe void FreeLoadHandle(LanguageSupport* support)
 	{
-		FreeHandle((HandleBlock8*)support);
+		FreeHandle((gcroot*)support);
 	}
 
 	[DebuggerStepThrough]
@@ -2001,7 +2001,7 @@ internal partial class Module1
 		{
 			// The message is set before the work starts. Any failure inside RunLoadSteps then reports
 			// this text unless a later step replaces it.
-			SetLoadErrorMessage((HandleBlock8*)support, "The C++ module failed to load.\n");
+			SetLoadErrorMessage((gcroot*)support, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			// The try block is empty on purpose. Code in a finally cannot be interrupted by a
 			// thread abort, so the increment and the flag that records it always happen together.
@@ -2027,7 +2027,7 @@ internal partial class Module1
 			{
 				UnloadAfterFailedLoad(support, ex);
 			}
-			ThrowLoadFailure(GetLoadErrorMessage((HandleBlock8*)support), ex);
+			ThrowLoadFailure(GetLoadErrorMessage((gcroot*)support), ex);
 		}
 		catch
 		{
@@ -2035,12 +2035,12 @@ internal partial class Module1
 			{
 				UnloadAfterFailedLoad(support, null);
 			}
-			ThrowLoadFailure(GetLoadErrorMessage((HandleBlock8*)support), null);
+			ThrowLoadFailure(GetLoadErrorMessage((gcroot*)support), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe string GetLoadErrorMessage(HandleBlock8* block)
+	internal static unsafe string GetLoadErrorMessage(gcroot* block)
 	{
 		// The first 8 bytes of the block hold a GCHandle as a raw pointer. AllocHandle must have
 		// filled them, and FreeHandle must not yet have run.
@@ -2053,7 +2053,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe HandleBlock8* SetLoadErrorMessage(HandleBlock8* block, string message)
+	internal static unsafe gcroot* SetLoadErrorMessage(gcroot* block, string message)
 	{
 		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
 		GCHandle handle = (GCHandle)handlePtr;
@@ -2065,7 +2065,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeHandle(HandleBlock8* block)
+	internal static unsafe void FreeHandle(gcroot* block)
 	{
 		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
 		GCHandle handle = (GCHandle)handlePtr;
@@ -2077,7 +2077,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe HandleBlock8* AllocHandle(HandleBlock8* block)
+	internal static unsafe gcroot* AllocHandle(gcroot* block)
 	{
 		// The handle starts with a null target. It has to be released with FreeHandle, or it stays
 		// allocated.

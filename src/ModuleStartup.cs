@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 // The types that the module's start-up and shut-down use.
-namespace d
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// How far a start-up or shut-down step has come.

@@ -13,7 +13,7 @@ namespace std
 	/// layout: the characters and their count.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
-	internal struct SlotAa16
+	internal struct wstring
 	{
 		internal System.IntPtr Chars;
 
@@ -168,13 +168,13 @@ namespace ATL
 	/// A native string: one pointer to its characters.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ag { }
+	internal struct CStringT { }
 
 	/// <summary>
 	/// The base layout of a native string, which the string functions take.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ModuleBlock8 { }
+	internal struct CSimpleStringT { }
 
 	internal struct CAtlComModule { }
 
@@ -215,10 +215,13 @@ namespace Layouts
 {
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	internal struct ScratchBlock16 { }
-
-	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct HandleBlock8 { }
 }
+
+/// <summary>
+/// A managed object's root in native memory: its 8 bytes hold a GCHandle.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct gcroot { }
 
 internal struct AFX_CLASSINIT { }
 

@@ -7,7 +7,7 @@
 
 #define NATIVE extern "C" __attribute__((visibility("default")))
 
-// std.SlotAa16: a wide string, its characters and their count.
+// std.wstring: a wide string, its characters and their count.
 struct WideString
 {
 	char16_t* chars;

@@ -5,7 +5,8 @@
 #include <cstdlib>
 #include <cstring>
 
-// ATL.ag holds a pointer to its characters, which end with a NUL; their count stands before them.
+// ATL.CStringT holds a pointer to its characters, which end with a NUL; their count stands before
+// them.
 struct StringData
 {
 	int length;

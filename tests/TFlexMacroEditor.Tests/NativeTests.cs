@@ -6,9 +6,9 @@ using Xunit;
 
 public unsafe class NativeTests
 {
-	private static ATL.ag NativeString(string text)
+	private static ATL.CStringT NativeString(string text)
 	{
-		ATL.ag str;
+		ATL.CStringT str;
 		fixed (char* chars = text)
 		{
 			Module1.StringConstruct(&str, chars, text.Length);
@@ -16,9 +16,9 @@ public unsafe class NativeTests
 		return str;
 	}
 
-	private static std.SlotAa16 WideString(string text)
+	private static std.wstring WideString(string text)
 	{
-		std.SlotAa16 str = default(std.SlotAa16);
+		std.wstring str = default(std.wstring);
 		fixed (char* chars = text)
 		{
 			Module1.WideStringAssign(&str, chars, (ulong)text.Length);
@@ -48,8 +48,8 @@ public unsafe class NativeTests
 	[Fact]
 	public void ReadNativeStringGivesTheText()
 	{
-		ATL.ag text = NativeString("Макрос 1");
-		ATL.ag empty = NativeString("");
+		ATL.CStringT text = NativeString("Макрос 1");
+		ATL.CStringT empty = NativeString("");
 		Assert.Equal("Макрос 1", Module1.ReadNativeString(&text));
 		Assert.Equal("", Module1.ReadNativeString(&empty));
 		Module1.StringDestroy(&text);
@@ -59,8 +59,8 @@ public unsafe class NativeTests
 	[Fact]
 	public void AssignNativeStringCopiesEmbeddedNul()
 	{
-		ATL.ag source = NativeString("a\0b");
-		std.SlotAa16 target = WideString("old text");
+		ATL.CStringT source = NativeString("a\0b");
+		std.wstring target = WideString("old text");
 		Module1.AssignNativeString(&target, &source);
 		Assert.Equal(3uL, Module1.WideStringLength(&target));
 		Assert.Equal("a\0b", new string(Module1.WideStringChars(&target), 0, 3));
@@ -81,10 +81,10 @@ public unsafe class NativeTests
 	public void InvokeElementReaderMatchesTheAttributesText()
 	{
 		ScratchBlock16 reader;
-		std.SlotAa16 name = WideString("name");
-		std.SlotAa16 form = WideString("Form1");
-		std.SlotAa16 other = WideString("Form2");
-		std.SlotAa16 missing = WideString("kind");
+		std.wstring name = WideString("name");
+		std.wstring form = WideString("Form1");
+		std.wstring other = WideString("Form2");
+		std.wstring missing = WideString("kind");
 		// The element stand-in's layout: a pointer to name/text pairs, closed by an empty name.
 		fixed (char* attributes = "id\07\0name\0Form1\0\0")
 		{
