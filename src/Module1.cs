@@ -666,7 +666,7 @@ internal partial class Module1
 	internal static unsafe int* GetDataPointer(std.SlotAb16* container)
 	{
 		// The first 8 bytes of the container are read as the data pointer.
-		return (int*)(*(long*)container);
+		return *(int**)container;
 	}
 
 	internal static unsafe std.SlotT24* AddressOf(std.SlotT24* _Val)
@@ -701,12 +701,9 @@ internal partial class Module1
 		// off. The exception must be non-null, because ToString is called on it.
 		if (TFLog_IsSeverityEnabled(severity))
 		{
-			string str;
-			string text = e.ToString();
 			// The entry has the form "message: exception text". For example, "Load failed" with an
 			// exception whose text is "X" becomes "Load failed: X".
-			str = message + ": " + text;
-			TFLog_ForceWrite(severity, str);
+			TFLog_ForceWrite(severity, message + ": " + e.ToString());
 		}
 	}
 
@@ -734,7 +731,7 @@ internal partial class Module1
 		TFlexFormDesigner.FormDesigner designer = TFlexMacroEditor.Instance.FormDesignerManager.GetDesigner(designerID);
 		if (designer != null)
 		{
-			((IDisposable)designer).Dispose();
+			designer.Dispose();
 		}
 	}
 
@@ -824,7 +821,7 @@ internal partial class Module1
 	internal static unsafe std.SlotAf16* GetHeadNode(std.SlotAc16* tree)
 	{
 		// The head node is the pointer held in the first 8 bytes of the tree.
-		return (std.SlotAf16*)(*(long*)tree);
+		return *(std.SlotAf16**)tree;
 	}
 
 	internal static unsafe int* Min(int* _Left, int* _Right)
@@ -899,7 +896,7 @@ internal partial class Module1
 	internal static unsafe bool Less(std.ec* comparer, ulong* _Left, ulong* _Right)
 	{
 		// The comparison is unsigned. A value of 0xFFFFFFFFFFFFFFFF sorts after 1, not before it.
-		return (ulong)(*_Left) < (ulong)(*_Right);
+		return *_Left < *_Right;
 	}
 
 	internal static unsafe TFMacroDebugger* Exchange(TFMacroDebugger** _Val, void** _New_val)
@@ -961,7 +958,7 @@ internal partial class Module1
 	internal static unsafe ulong* Max(ulong* _Left, ulong* _Right)
 	{
 		ulong* result;
-		if ((ulong)(*_Left) >= (ulong)(*_Right))
+		if (*_Left >= *_Right)
 		{
 			result = _Left;
 		}
@@ -975,7 +972,7 @@ internal partial class Module1
 	internal static unsafe ulong* Min(ulong* _Left, ulong* _Right)
 	{
 		ulong* result;
-		if ((ulong)(*_Right) >= (ulong)(*_Left))
+		if (*_Right >= *_Left)
 		{
 			result = _Left;
 		}
@@ -1210,7 +1207,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool Less(std.ff* comparer, uint* _Left, uint* _Right)
 	{
-		return (uint)(*_Left) < (uint)(*_Right);
+		return *_Left < *_Right;
 	}
 
 	internal static unsafe Module** AddressOf(Module** _Val)
@@ -1469,14 +1466,14 @@ internal partial class Module1
 	internal static unsafe bool Less(std.fv* comparer, Project** _Left, Project** _Right)
 	{
 		// Projects are ordered by address, not by content, so the order changes from run to run.
-		return (ulong)(*_Left) < (ulong)(*_Right);
+		return *_Left < *_Right;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool Less(std.fw* comparer, TreeNode** _Left, TreeNode** _Right)
 	{
 		// Tree nodes are likewise ordered by address.
-		return (ulong)(*_Left) < (ulong)(*_Right);
+		return *_Left < *_Right;
 	}
 
 	internal static unsafe std.SlotJ40** AddressOf(std.SlotJ40** _Val)
@@ -1513,8 +1510,7 @@ internal partial class Module1
 	internal static std.@byte BitOr(std.@byte _Left, std.@byte _Right)
 	{
 		// For example, 0x01 combined with 0x04 gives 0x05.
-		std.@byte result = (std.@byte)(byte)((byte)_Left | (byte)_Right);
-		return result;
+		return (std.@byte)((byte)_Left | (byte)_Right);
 	}
 
 	internal static unsafe std.SlotY24* AddressOf(std.SlotY24* _Val)
@@ -1627,19 +1623,18 @@ internal partial class Module1
 
 	internal static unsafe char* FindNativeChar(char* _String, [MarshalAs(UnmanagedType.U2)] char _C)
 	{
-		char* text = NativeFindChar(_String, _C);
-		return text;
+		return NativeFindChar(_String, _C);
 	}
 
 	internal static unsafe void CloseRegistryKey(TFlex.RegistryKey* key)
 	{
 		// The first 8 bytes of the key hold the native handle, and zero means none is open. The
 		// slot is reset after closing, so a second call does nothing.
-		ulong handle = (ulong)(*(long*)key);
-		if (handle != 0)
+		HKEY__* handle = *(HKEY__**)key;
+		if (handle != null)
 		{
-			RegCloseKey((HKEY__*)handle);
-			*(long*)key = 0L;
+			RegCloseKey(handle);
+			*(HKEY__**)key = null;
 		}
 	}
 
@@ -1662,11 +1657,7 @@ internal partial class Module1
 		// remoter. The remoter is terminated even if no editor existed.
 		if (TFlexMacroEditor.Instance != null)
 		{
-			TFlexMacroEditor instance = TFlexMacroEditor.Instance;
-			if (instance != null)
-			{
-				((IDisposable)instance).Dispose();
-			}
+			TFlexMacroEditor.Instance.Dispose();
 		}
 		TFlexMacroRemoterTerminate();
 	}
@@ -1744,7 +1735,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool Less(std.gv* comparer, ulong* _Left, ulong* _Right)
 	{
-		return (ulong)(*_Left) < (ulong)(*_Right);
+		return *_Left < *_Right;
 	}
 
 	internal static unsafe void DisposeNativeObject(std.SlotM16* holder)
@@ -1823,19 +1814,10 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ShouldInitializeRuntime()
 	{
-		bool result;
 		// Initialization is needed in two cases. In the first, HasPerProcessInitializers holds and
 		// PerProcessInitialized is not yet set. In the second, HasNativeInitializers holds,
 		// NativeInitialized is clear and native startup is still uninitialized.
-		if ((HasPerProcessInitializers() && !PerProcessInitialized) || (HasNativeInitializers() && !NativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
-		{
-			result = true;
-		}
-		else
-		{
-			result = false;
-		}
-		return result;
+		return (HasPerProcessInitializers() && !PerProcessInitialized) || (HasNativeInitializers() && !NativeInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2044,8 +2026,7 @@ internal partial class Module1
 	{
 		// The first 8 bytes of the block hold a GCHandle as a raw pointer. AllocHandle must have
 		// filled them, and FreeHandle must not yet have run.
-		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
-		GCHandle handle = (GCHandle)handlePtr;
+		GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)block);
 		// This returns whatever string SetLoadErrorMessage stored last. It returns null if nothing
 		// was stored since allocation.
 		return (string)handle.Target;
@@ -2055,8 +2036,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe gcroot* SetLoadErrorMessage(gcroot* block, string message)
 	{
-		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
-		GCHandle handle = (GCHandle)handlePtr;
+		GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)block);
 		// The handle's target is replaced and the handle itself is kept. Each later call
 		// overwrites the previous message.
 		handle.Target = message;
@@ -2067,12 +2047,11 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void FreeHandle(gcroot* block)
 	{
-		IntPtr handlePtr = new IntPtr((void*)(*(long*)block));
-		GCHandle handle = (GCHandle)handlePtr;
+		GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)block);
 		// After the handle is freed the slot is zeroed, so later reads see no handle instead of
 		// one that has been released.
 		handle.Free();
-		*(long*)block = 0L;
+		*(IntPtr*)block = IntPtr.Zero;
 	}
 
 	[DebuggerStepThrough]
@@ -2081,8 +2060,7 @@ internal partial class Module1
 	{
 		// The handle starts with a null target. It has to be released with FreeHandle, or it stays
 		// allocated.
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)block = (long)handlePtr.ToPointer();
+		*(IntPtr*)block = GCHandle.ToIntPtr(GCHandle.Alloc(null));
 		return block;
 	}
 
@@ -2094,8 +2072,7 @@ internal partial class Module1
 		// it is returned boxed as a handle, not as its target.
 		if (ManagedHandleCookie != null)
 		{
-			IntPtr handlePtr = new IntPtr(ManagedHandleCookie);
-			return (ValueType)GCHandle.FromIntPtr(handlePtr);
+			return GCHandle.FromIntPtr((IntPtr)ManagedHandleCookie);
 		}
 		return null;
 	}
@@ -2115,16 +2092,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasCookie()
 	{
-		bool result;
-		if (GetLockObject() == null)
-		{
-			result = false;
-		}
-		else
-		{
-			result = true;
-		}
-		return result;
+		return GetLockObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -2221,11 +2189,10 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe int _initatexit_m()
 	{
-		bool val = true;
 		int result = 0;
 		// The exit table is allocated only when AcquireLockDepth reports a cookie. This method
 		// returns 0 when that fails, while the app-domain variant below returns 1 in either case.
-		if (AcquireLockDepth() == val)
+		if (AcquireLockDepth())
 		{
 			// The 256 bytes hold 32 eight-byte function pointers, which is why the size is set to
 			// 32. The start is stored encoded, so it must go through DecodePointer before it is
@@ -2245,8 +2212,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe int _initatexit_app_domain()
 	{
-		bool val = true;
-		if (AcquireLockDepth() == val)
+		if (AcquireLockDepth())
 		{
 			IntPtr memory = Marshal.AllocHGlobal(256);
 			// The same layout as the table above applies here: 256 bytes hold 32 pointer-sized
