@@ -494,11 +494,11 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotAi16* ProjectMapFind(std.SlotAe16* map, std.SlotAi16* result, std.SlotAp16* key);
+	internal static extern unsafe std.SlotAi16* ProjectMapFind(std.map* map, std.SlotAi16* result, std.SlotAp16* key);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotG8* TreeInsert(std.SlotC16* tree, std.SlotG8* result, std.SlotG8 position);
+	internal static extern unsafe std.SlotG8* TreeInsert(std._Tree* tree, std.SlotG8* result, std.SlotG8 position);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -511,25 +511,25 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotG8* TreeFind(std.SlotC16* tree, std.SlotG8* result, ulong* key);
+	internal static extern unsafe std.SlotG8* TreeFind(std._Tree* tree, std.SlotG8* result, ulong* key);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotG8* TreeBegin(std.SlotC16* tree, std.SlotG8* result);
+	internal static extern unsafe std.SlotG8* TreeBegin(std._Tree* tree, std.SlotG8* result);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotG8* TreeEnd(std.SlotC16* tree, std.SlotG8* result);
-
-	[DllImport(NativeLibrary)]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void TreeDestroy(std.SlotC16* tree);
+	internal static extern unsafe std.SlotG8* TreeEnd(std._Tree* tree, std.SlotG8* result);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe std.SlotAe16* ProjectMapConstruct(std.SlotAe16* map);
+	internal static extern unsafe void TreeDestroy(std._Tree* tree);
+
+	[DllImport(NativeLibrary)]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe std.map* ProjectMapConstruct(std.map* map);
 
 	[DllImport(NativeLibrary)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1662,9 +1662,9 @@ internal partial class Module1
 		TFlexMacroRemoterTerminate();
 	}
 
-	internal static unsafe std.SlotAe16* GetProjects([MarshalAs(UnmanagedType.U1)] bool fDefault)
+	internal static unsafe std.map* GetProjects([MarshalAs(UnmanagedType.U1)] bool fDefault)
 	{
-		std.SlotAe16* result;
+		std.map* result;
 		if (fDefault)
 		{
 			// This returns a pointer to a map owned by the editor instance, not a copy. The

@@ -27,7 +27,7 @@ namespace std
 	internal struct SlotAc16 { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct SlotAe16 { }
+	internal struct map { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	internal struct SlotAf16 { }
@@ -60,7 +60,7 @@ namespace std
 	internal struct SlotB32 { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct SlotC16 { }
+	internal struct _Tree { }
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct SlotF8 { }

@@ -10,9 +10,9 @@ internal class TFlexMacroEditor : IDisposable
 
 	internal readonly TFlexFormDesigner.DesignerManager FormDesignerManager;
 
-	internal readonly unsafe std.SlotAe16* DefaultProjectsMap;
+	internal readonly unsafe std.map* DefaultProjectsMap;
 
-	internal readonly unsafe std.SlotAe16* ProjectsMap;
+	internal readonly unsafe std.map* ProjectsMap;
 
 	internal unsafe TFlexMacroEditor()
 	{
@@ -22,16 +22,16 @@ internal class TFlexMacroEditor : IDisposable
 		Instance = this;
 	}
 
-	private static unsafe std.SlotAe16* NewProjectMap()
+	private static unsafe std.map* NewProjectMap()
 	{
 		// The maps live in native memory, where the native half reads them.
-		return Module1.ProjectMapConstruct((std.SlotAe16*)Module1.@new((ulong)sizeof(std.SlotAe16)));
+		return Module1.ProjectMapConstruct((std.map*)Module1.@new((ulong)sizeof(std.map)));
 	}
 
-	private static unsafe void DeleteProjectMap(std.SlotAe16* map)
+	private static unsafe void DeleteProjectMap(std.map* map)
 	{
-		Module1.TreeDestroy((std.SlotC16*)map);
-		Module1.delete(map, (ulong)sizeof(std.SlotAe16));
+		Module1.TreeDestroy((std._Tree*)map);
+		Module1.delete(map, (ulong)sizeof(std.map));
 	}
 
 	public unsafe void Dispose()

@@ -14,7 +14,7 @@ NATIVE void NativeDelete(void* memory, uint64_t size)
 	::operator delete(memory, size);
 }
 
-// A map (std.SlotAe16, destroyed as std.SlotC16) is a tree: its head node and its size. The head's
+// A std.map, destroyed as its base std._Tree, is a tree: its head node and its size. The head's
 // parent is the root, and a child link that points at the head means no child.
 struct TreeNode
 {

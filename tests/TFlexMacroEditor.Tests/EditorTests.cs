@@ -92,8 +92,8 @@ public unsafe class EditorTests : IDisposable
 	[Fact]
 	public void EditorKeepsTwoProjectMapsUntilItsExit()
 	{
-		std.SlotAe16* defaults = Module1.GetProjects(true);
-		std.SlotAe16* projects = Module1.GetProjects(false);
+		std.map* defaults = Module1.GetProjects(true);
+		std.map* projects = Module1.GetProjects(false);
 		Assert.True(defaults != null && projects != null && defaults != projects);
 		Assert.True(Module1.GetHeadNode((std.SlotAc16*)defaults) != null);
 		Module1.OnExitTFlexMacroEditor();
